@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public enum Mode{
+
+	start ,
+	setup ,
+	move,
+	select,
+	dice,
+	win
+
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// This is an empty component with no fields or behaviour.
+/// </summary>
+[Serializable]
+public class NewBehaviourScript : MonoBehaviour
+{
+    public NewBehaviourScript()
+    {
+    }
+}
