@@ -368,9 +368,13 @@ public class Game_Control : MonoBehaviour
         Object.Destroy(gameObject);
     }
 
+    /// <summary>
+    /// Start destroyed the setup object that Awake reads, so a new game goes through the seat setup,
+    /// which keeps the game type chosen in the menu.
+    /// </summary>
     public void RestartButton()
     {
-        Application.LoadLevel(Application.loadedLevel);
+        Application.LoadLevel(2);
     }
 
     /// <summary>
