@@ -38,8 +38,6 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).Numeric.Length();
 
         internal N.Vector3 Numeric => new N.Vector3(x, y, z);
-
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion
