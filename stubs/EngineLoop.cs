@@ -110,7 +110,9 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<GameObject> Active() => objects.Where(o => !o.destroyed && o.activeInHierarchy);
+        internal static IEnumerable<GameObject> Active() => objects.Where(IsActive);
+
+        static bool IsActive(GameObject gameObject) => !gameObject.destroyed && gameObject.activeInHierarchy;
 
         /// <summary>Awake runs when a component joins the level; while a level is built, once it is whole.</summary>
         internal static void Awaken(Component component)
@@ -159,7 +161,7 @@ namespace UnityEngine
 
         static IEnumerable<Component> Live() => Active().SelectMany(o => o.components);
 
-        static bool Alive(Component component) => !component.gameObject.destroyed && component.gameObject.activeInHierarchy;
+        static bool Alive(Component component) => IsActive(component.gameObject);
 
         static void SendAll(string message)
         {
