@@ -20,8 +20,8 @@ public class Camera_center : MonoBehaviour
     public new void Update()
     {
         float y = transform.localEulerAngles.y;
-        // angles is indexed by turn (1 to 4), so it needs five entries. Lerping raw Euler values
-        // can take the long way round when the angle wraps past 360.
-        transform.localEulerAngles = Vector3.Lerp(new Vector3(350.0f, y, 0), new Vector3(350.0f, angles[Game_Control.turn], 0), Time.deltaTime * 2.0f);
+        // angles is indexed by turn (1 to 4), so it needs five entries. The yaw turns the short way
+        // round, also where the angle wraps past 360.
+        transform.localEulerAngles = new Vector3(350.0f, Mathf.LerpAngle(y, angles[Game_Control.turn], Time.deltaTime * 2.0f), 0);
     }
 }

@@ -85,10 +85,11 @@ public class Game_Control : MonoBehaviour
 
     /// <summary>
     /// Awake sets players, turn, winner and f from the setup object before Start creates pieces,
-    /// because CreatePlayers reads players.
+    /// because CreatePlayers reads players. oldturn is cleared so that Update lights the first turn.
     /// </summary>
     public new void Awake()
     {
+        oldturn = -1;
         AdsManager.Instance.HideBannner();
         allParticle.SetActive(false);
         maincamera.SetActive(false);

@@ -113,12 +113,11 @@ public static class Levels
         cpu.inHouse = 60;
         cpu.roadValue = 2;
 
-        // Every game starts with player 1, so only the first turn light is on.
+        // All four turn lights start on; the game leaves on the current player's alone.
         control.blinkimage = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
             control.blinkimage[i] = new GameObject("blinkimage" + (i + 1));
-            control.blinkimage[i].SetActive(i == 0);
         }
 
         Cam_Rotate winnerCamera = Place("maincamera", 0, 60, -60).AddComponent<Cam_Rotate>();

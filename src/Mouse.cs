@@ -15,9 +15,8 @@ public class Mouse : MonoBehaviour
 	
 	        if (isshow) {
 			Vector2 mousePos = Event.current.mousePosition;
-			// The crosshair is drawn at half the texture size, with its top left at mouse minus
-			// half size, so it sits above and left of the pointer.
-			GUI.DrawTexture( new Rect(mousePos.x - (crosshairTexture.width/2) , mousePos.y - (crosshairTexture.height/2) , crosshairTexture.width/2 , crosshairTexture.height/2) , crosshairTexture);}
+			// The crosshair is drawn at half the texture size, centred on the pointer.
+			GUI.DrawTexture( new Rect(mousePos.x - (crosshairTexture.width/4) , mousePos.y - (crosshairTexture.height/4) , crosshairTexture.width/2 , crosshairTexture.height/2) , crosshairTexture);}
 			
 		   
 	}

@@ -210,8 +210,9 @@ int targetField;
 			Instantiate (particle_second, gp, particle.transform.rotation);
 		}
 		
-		// The token jumps straight to the start-field object. The tags 1, 43, 29 and 15 are the
-		// start fields of players 1 to 4.
+		// The token jumps straight to the start-field object, at the token height. The tags 1, 43,
+		// 29 and 15 are the start fields of players 1 to 4.
+		gp.y = 7.3f;
 		this.transform.position = gp;
 		
 		pMode  = (int)PieceMode.ingame;
@@ -407,7 +408,7 @@ public void MovePiece(int ep, int ef)
 						// about 0.2 s.
 						counter+= 5 * Time.deltaTime;
 						fCurve= moveCurve.Evaluate(counter);
-						Vector3 v = Vector3.Lerp(startPos, (Vector3)moveList[cmove],counter);
+						Vector3 v = Vector3.Lerp(startPos, (Vector3)moveList[cmove],fCurve);
 						v.y=7.3f; // height of token
 						this.transform.position = v;
 					} else {

@@ -95,9 +95,10 @@ public void Update()
 			loading.SetActive(true);
 			
 			// gTurn stays 0 until OK picks a first player, so the game scene loads only after
-			// that.
+			// that, and once: this object outlives the load until the game reads and destroys it.
 			if (gTurn > 0) {
 				Application.LoadLevel(3);
+				enabled = false;
 			}
 	}
 

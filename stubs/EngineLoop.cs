@@ -92,7 +92,7 @@ namespace UnityEngine
             Input.fire1 = false;
             foreach (GameObject due in dueToDestroy.Where(d => d.Value <= now).Select(d => d.Key).ToList())
             {
-                Destroy(due, 0);
+                Perish(due);
             }
             objects.RemoveAll(o => o.destroyed);
             if (levelToLoad is int level)
@@ -131,18 +131,16 @@ namespace UnityEngine
             }
         }
 
-        internal static void Destroy(GameObject gameObject, float delay)
+        /// <summary>As in the engine, the object stays until the end of the frame in which its time comes.</summary>
+        internal static void Destroy(GameObject gameObject, float delay) => dueToDestroy[gameObject] = now + delay;
+
+        static void Perish(GameObject gameObject)
         {
-            if (delay > 0)
-            {
-                dueToDestroy[gameObject] = now + delay;
-                return;
-            }
             dueToDestroy.Remove(gameObject);
             gameObject.destroyed = true;
             foreach (GameObject child in objects.Where(o => o.transform.parent?.gameObject == gameObject).ToList())
             {
-                Destroy(child, 0);
+                Perish(child);
             }
         }
 
@@ -167,7 +165,7 @@ namespace UnityEngine
         {
             foreach (Component component in Live().Where(c => c.started).ToList())
             {
-                if (Alive(component))
+                if (Alive(component) && (component as MonoBehaviour)?.enabled != false)
                 {
                     // Each script's OnGUI starts with the GUI matrix unscaled.
                     GUI.matrix = Matrix4x4.Scale(new Vector3(1, 1, 1));

@@ -5,6 +5,16 @@ using N = System.Numerics;
 
 namespace UnityEngine
 {
+    public static class Mathf
+    {
+        /// <summary>Steps from angle a toward angle b by the fraction t of the shorter way round.</summary>
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float delta = (b - a) - 360 * MathF.Floor((b - a) / 360);
+            return a + (delta > 180 ? delta - 360 : delta) * Math.Clamp(t, 0, 1);
+        }
+    }
+
     public struct Vector2
     {
         public float x, y;

@@ -106,6 +106,9 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        /// <summary>A disabled script gets no Update or OnGUI.</summary>
+        public bool enabled = true;
+
         /// <summary>The engine's log.</summary>
         public static void print(object message) => Console.Error.WriteLine(message);
     }

@@ -202,6 +202,7 @@ public class GameTests
         });
         Assert.Equal(3, Application.loadedLevel);
         Assert.Equal((0, 1), (Game_Control.winner, Game_Control.turn));
+        Assert.Contains("on: blinkimage1" + System.Environment.NewLine, Program.Show());
         Assert.Equal(new[] { 0, 1, 0, 2, 0 }, Play.Game.players);
         Assert.Equal(4, GameObject.FindGameObjectsWithTag("P3").Length);
         Play.Console(() => Play.Run("wait 0.1"));
