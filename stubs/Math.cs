@@ -10,9 +10,12 @@ namespace UnityEngine
         /// <summary>Steps from angle a toward angle b by the fraction t of the shorter way round.</summary>
         public static float LerpAngle(float a, float b, float t)
         {
-            float delta = (b - a) - 360 * MathF.Floor((b - a) / 360);
+            float delta = Wrap(b - a);
             return a + (delta > 180 ? delta - 360 : delta) * Math.Clamp(t, 0, 1);
         }
+
+        /// <summary>The same angle in 0..360.</summary>
+        internal static float Wrap(float angle) => (angle % 360 + 360) % 360;
     }
 
     public struct Vector2
@@ -90,11 +93,9 @@ namespace UnityEngine
                 float x = MathF.Asin(Math.Clamp(2 * (q.W * q.X - q.Y * q.Z), -1, 1));
                 float y = MathF.Atan2(2 * (q.X * q.Z + q.W * q.Y), 1 - 2 * (q.X * q.X + q.Y * q.Y));
                 float z = MathF.Atan2(2 * (q.X * q.Y + q.W * q.Z), 1 - 2 * (q.X * q.X + q.Z * q.Z));
-                return new Vector3(Wrap(x * Degrees), Wrap(y * Degrees), Wrap(z * Degrees));
+                return new Vector3(Mathf.Wrap(x * Degrees), Mathf.Wrap(y * Degrees), Mathf.Wrap(z * Degrees));
             }
         }
-
-        static float Wrap(float angle) => (angle % 360 + 360) % 360;
     }
 
     public struct Matrix4x4
