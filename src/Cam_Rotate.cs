@@ -1,8 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Once Game_Control.winner is non-zero, this component turns the camera toward the winner's
@@ -21,7 +18,7 @@ public class Cam_Rotate : MonoBehaviour
     public float dist;
     public Transform[] transArray;
 
-    public new void Start()
+    public void Start()
     {
         target = null;
     }
@@ -30,7 +27,7 @@ public class Cam_Rotate : MonoBehaviour
     /// It runs in LateUpdate so the camera follows the winner after that frame's other Update
     /// movement.
     /// </summary>
-    public new void LateUpdate()
+    public void LateUpdate()
     {
         if (Game_Control.winner != 0)
         {

@@ -1,8 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// This eases the local yaw toward the angle set for the current turn, holding pitch at 350 and
@@ -11,13 +8,9 @@ using Object = UnityEngine.Object;
 [Serializable]
 public class Camera_center : MonoBehaviour
 {
-    public Camera_center()
-    {
-    }
-
     public int[] angles;
 
-    public new void Update()
+    public void Update()
     {
         float y = transform.localEulerAngles.y;
         // angles is indexed by turn (1 to 4), so it needs five entries. The yaw turns the short way

@@ -1,8 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// This drives computer players, entries in players[] equal to 2. It throws the die after
@@ -11,10 +8,6 @@ using Object = UnityEngine.Object;
 [Serializable]
 public class Cpu_Control : MonoBehaviour
 {
-    public Cpu_Control()
-    {
-    }
-
     public Game_Control gameScript;
     public Moving_Dice diceScript;
     public float counter;
@@ -27,13 +20,13 @@ public class Cpu_Control : MonoBehaviour
     public int inHouse;
     public int roadValue;
 
-    public new void Start()
+    public void Start()
     {
         gameScript = GameObject.Find("game").GetComponent<Game_Control>();
         diceScript = GameObject.Find("dice").GetComponent<Moving_Dice>();
     }
 
-    public new void Update()
+    public void Update()
     {
         if (Game_Control.gameMode == 4 && Game_Control.winner == 0)
         {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 using Object = UnityEngine.Object;
 
@@ -87,7 +86,7 @@ public class Game_Control : MonoBehaviour
     /// Awake sets players, turn, winner and f from the setup object before Start creates pieces,
     /// because CreatePlayers reads players. oldturn is cleared so that Update lights the first turn.
     /// </summary>
-    public new void Awake()
+    public void Awake()
     {
         oldturn = -1;
         AdsManager.Instance.HideBannner();
@@ -146,7 +145,7 @@ public class Game_Control : MonoBehaviour
     /// <summary>
     /// Setup values have already been copied in Awake, so the setup object can be destroyed here.
     /// </summary>
-    public new void Start()
+    public void Start()
     {
         Showadd = true;
         diceScript = GameObject.Find("dice").GetComponent<Moving_Dice>();
@@ -163,7 +162,7 @@ public class Game_Control : MonoBehaviour
         Destroy(setupObj);
     }
 
-    public new void Update()
+    public void Update()
     {
         if (winner == 0)
         {
@@ -382,7 +381,7 @@ public class Game_Control : MonoBehaviour
     /// OnGUI shows the win dialog only when player 1 wins. Any other winner shows the lose dialog,
     /// and the pause object is hidden only for player 1.
     /// </summary>
-    public new void OnGUI()
+    public void OnGUI()
     {
         GUI.skin = ludoSkin;
         int i;

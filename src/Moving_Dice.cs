@@ -1,8 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// This is the die. A click or CPUDice draws a value and starts a spin. When the spin ends, the
@@ -11,10 +8,6 @@ using Object = UnityEngine.Object;
 [Serializable]
 public class Moving_Dice : MonoBehaviour
 {
-    public Moving_Dice()
-    {
-    }
-
     [NonSerialized]
     public static int drop;
     public float counter;
@@ -23,13 +16,13 @@ public class Moving_Dice : MonoBehaviour
     public Cpu_Control cpuScript;
     public AudioClip diceSound;
 
-    public new void Start()
+    public void Start()
     {
         gameScript = GameObject.Find("game").GetComponent<Game_Control>();
         cpuScript = GameObject.Find("CPU").GetComponent<Cpu_Control>();
     }
 
-    public new void Update()
+    public void Update()
     {
         bool count = true;
         if (this.count == count)
@@ -47,7 +40,7 @@ public class Moving_Dice : MonoBehaviour
         }
     }
 
-    public new void OnMouseUp()
+    public void OnMouseUp()
     {
         if (Game_Control.gameMode == 4 && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == 1 && count == false)
         {

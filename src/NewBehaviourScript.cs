@@ -7,7 +7,4 @@ using UnityEngine;
 [Serializable]
 public class NewBehaviourScript : MonoBehaviour
 {
-    public NewBehaviourScript()
-    {
-    }
 }

@@ -1,8 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Removes its GameObject four seconds after Start, ending the win particle effect.
@@ -10,16 +7,12 @@ using Object = UnityEngine.Object;
 [Serializable]
 public class Particles : MonoBehaviour
 {
-    public Particles()
-    {
-    }
-
-    public new void Start()
+    public void Start()
     {
         Destroy(gameObject, 4);
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 }
