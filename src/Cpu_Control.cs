@@ -28,11 +28,11 @@ public class Cpu_Control : MonoBehaviour
 
     public void Update()
     {
-        if (Game_Control.gameMode == 4 && Game_Control.winner == 0)
+        if (Game_Control.gameMode == (int)Mode.dice && Game_Control.winner == 0)
         {
             // isThrow keeps the computer to one throw per turn phase; Game_Control and Moving_Dice
             // clear it again.
-            if (gameScript.players[Game_Control.turn] == 2 && !isThrow)
+            if (gameScript.players[Game_Control.turn] == (int)Player.cpu && !isThrow)
             {
                 if (counter >= throwDelay)
                 {
@@ -48,9 +48,9 @@ public class Cpu_Control : MonoBehaviour
                 }
             }
         }
-        // Game mode 3 means the current throw has at least one legal move and a piece must be
+        // Mode.select means the current throw has at least one legal move and a piece must be
         // chosen.
-        if (Game_Control.gameMode == 3 && gameScript.players[Game_Control.turn] == 2 && !isSelect)
+        if (Game_Control.gameMode == (int)Mode.select && gameScript.players[Game_Control.turn] == (int)Player.cpu && !isSelect)
         {
             if (counter >= selectDelay)
             {
@@ -81,7 +81,7 @@ public class Cpu_Control : MonoBehaviour
         int j;
         if (turn == 1)
         {
-            if (gameScript.players[1] == 2)
+            if (gameScript.players[1] == (int)Player.cpu)
             {
                 scoreArray = new int[4];
                 for (j = 0; j < 4; j++)
@@ -103,7 +103,7 @@ public class Cpu_Control : MonoBehaviour
         }
         else if (turn == 3)
         {
-            if (gameScript.players[3] == 2)
+            if (gameScript.players[3] == (int)Player.cpu)
             {
                 scoreArray = new int[4];
                 for (j = 0; j < 4; j++)
@@ -125,7 +125,7 @@ public class Cpu_Control : MonoBehaviour
         }
         else if (turn == 2)
         {
-            if (gameScript.players[2] == 2)
+            if (gameScript.players[2] == (int)Player.cpu)
             {
                 scoreArray = new int[4];
                 for (j = 0; j < 4; j++)
@@ -147,7 +147,7 @@ public class Cpu_Control : MonoBehaviour
         }
         else if (turn == 4)
         {
-            if (gameScript.players[4] == 2)
+            if (gameScript.players[4] == (int)Player.cpu)
             {
                 scoreArray = new int[4];
                 for (j = 0; j < 4; j++)
@@ -186,14 +186,14 @@ public class Cpu_Control : MonoBehaviour
         Token_Move script = null;
         script = a.GetComponent<Token_Move>();
         mode = script.pMode;
-        // pMode 2 pieces always score 0.
-        if (mode == 2)
+        // Packed pieces always score 0.
+        if (mode == (int)PieceMode.pack)
         {
             return 0;
         }
-        // A pMode 0 piece scores only on a six, and only when its start field is not already taken
+        // A piece in base scores only on a six, and only when its start field is not already taken
         // by the current player.
-        if (mode == 0 && Game_Control.diceNo == 6)
+        if (mode == (int)PieceMode.@base && Game_Control.diceNo == 6)
         {
             field = script.sField;
             if (Game_Control.f[field] != Game_Control.turn)
@@ -205,11 +205,11 @@ public class Cpu_Control : MonoBehaviour
                 return 0;
             }
         }
-        else if (mode == 0 && Game_Control.diceNo != 6)
+        else if (mode == (int)PieceMode.@base && Game_Control.diceNo != 6)
         {
             return 0;
         }
-        if (mode == 1)
+        if (mode == (int)PieceMode.ingame)
         {
             canMove = script.CanCPUMove();
             if (canMove)

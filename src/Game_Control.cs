@@ -151,10 +151,10 @@ public class Game_Control : MonoBehaviour
         diceScript = GameObject.Find("dice").GetComponent<Moving_Dice>();
         cpuScript = GameObject.Find("CPU").GetComponent<Cpu_Control>();
         CreatePlayers();
-        // This sets throwNo for the starting player before gameMode 4 (waiting for a throw) is
+        // This sets throwNo for the starting player before Mode.dice (waiting for a throw) is
         // entered.
         CheckThrowNo(turn);
-        gameMode = 4;
+        gameMode = (int)Mode.dice;
         cpuScript.isThrow = false;
         cpuScript.isSelect = false;
         GameObject setupObj = null;
@@ -212,7 +212,7 @@ public class Game_Control : MonoBehaviour
     /// </summary>
     public void CreatePlayers()
     {
-        if (players[1] == 1 || players[1] == 2)
+        if (players[1] == (int)Player.human || players[1] == (int)Player.cpu)
         {
             p1pieces = new GameObject[4];
             for (int i = 1; i <= 4; i++)
@@ -226,7 +226,7 @@ public class Game_Control : MonoBehaviour
                 piece.GetComponent<Token_Move>().baseField = i;
             }
         }
-        if (players[2] == 1 || players[2] == 2)
+        if (players[2] == (int)Player.human || players[2] == (int)Player.cpu)
         {
             p2pieces = new GameObject[4];
             for (int i = 1; i <= 4; i++)
@@ -239,7 +239,7 @@ public class Game_Control : MonoBehaviour
                 piece.GetComponent<Token_Move>().baseField = i;
             }
         }
-        if (players[3] == 1 || players[3] == 2)
+        if (players[3] == (int)Player.human || players[3] == (int)Player.cpu)
         {
             p3pieces = new GameObject[4];
             for (int i = 1; i <= 4; i++)
@@ -253,7 +253,7 @@ public class Game_Control : MonoBehaviour
                 piece.GetComponent<Token_Move>().baseField = i;
             }
         }
-        if (players[4] == 1 || players[4] == 2)
+        if (players[4] == (int)Player.human || players[4] == (int)Player.cpu)
         {
             p4pieces = new GameObject[4];
             for (int i = 1; i <= 4; i++)
@@ -275,7 +275,7 @@ public class Game_Control : MonoBehaviour
     {
         if (diceNo == 6)
         {
-            gameMode = 4;
+            gameMode = (int)Mode.dice;
             cpuScript.isThrow = false;
             cpuScript.isSelect = false;
             throwNo = 1;
@@ -283,7 +283,7 @@ public class Game_Control : MonoBehaviour
         else
         {
             ChangePlayer();
-            gameMode = 4;
+            gameMode = (int)Mode.dice;
             cpuScript.isThrow = false;
             cpuScript.isSelect = false;
         }
@@ -306,20 +306,20 @@ public class Game_Control : MonoBehaviour
             {
                 i -= 4;
             }
-            if (players[i] == 1 || players[i] == 2)
+            if (players[i] == (int)Player.human || players[i] == (int)Player.cpu)
             {
                 turn = i;
                 CheckThrowNo(i);
                 break;
             }
         }
-        gameMode = 4;
+        gameMode = (int)Mode.dice;
         cpuScript.isThrow = false;
         cpuScript.isSelect = false;
     }
 
     /// <summary>
-    /// A player with no piece in pMode 1 gets three throws; otherwise they get one.
+    /// A player with no piece in game gets three throws; otherwise they get one.
     /// </summary>
     public void CheckThrowNo(int a)
     {
@@ -347,7 +347,7 @@ public class Game_Control : MonoBehaviour
         foreach (GameObject ua in pieces)
         {
             mode = ua.GetComponent<Token_Move>().pMode;
-            if (mode == 1)
+            if (mode == (int)PieceMode.ingame)
             {
                 count++;
             }

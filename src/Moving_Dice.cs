@@ -42,7 +42,7 @@ public class Moving_Dice : MonoBehaviour
 
     public void OnMouseUp()
     {
-        if (Game_Control.gameMode == 4 && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == 1 && count == false)
+        if (Game_Control.gameMode == (int)Mode.dice && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == (int)Player.human && count == false)
         {
             // Random.Range with int bounds excludes the maximum, so this gives 1 to 6.
             drop = UnityEngine.Random.Range(1, 7);
@@ -94,7 +94,7 @@ public class Moving_Dice : MonoBehaviour
     }
 
     /// <summary>
-    /// With a legal move, mode 3 waits for a piece to be chosen. Otherwise a six or remaining
+    /// With a legal move, Mode.select waits for a piece to be chosen. Otherwise a six or remaining
     /// throws allow another throw, and with neither the turn passes.
     /// </summary>
     public void ChangeMode()
@@ -103,7 +103,7 @@ public class Moving_Dice : MonoBehaviour
         result = CheckForMove();
         if (result)
         {
-            Game_Control.gameMode = 3;
+            Game_Control.gameMode = (int)Mode.select;
             cpuScript.isSelect = false;
         }
         else

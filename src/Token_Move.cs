@@ -24,8 +24,7 @@ public class Token_Move : MonoBehaviour
 	public int baseField;
 				
 	/// <summary>
-	/// Holds PieceMode values as ints. Comparisons below use both the literals and the enum, so the
-	/// two must stay in step.
+	/// Holds PieceMode values as ints.
 	/// </summary>
 	public int pMode;
 						//  0: base ,    1: inGame,		  2: pack
@@ -68,7 +67,7 @@ public class Token_Move : MonoBehaviour
 	{
 		// An in-game token near home is parked when no empty field lies between it and fieldLimit.
 		// If cField is already at fieldLimit, h is 0, so the token is parked at once.
-		if (nearHome && (pMode == 1)) {
+		if (nearHome && (pMode == (int)PieceMode.ingame)) {
 			int h = 0;
 			int hCounter = 0;
 			
@@ -82,7 +81,7 @@ public class Token_Move : MonoBehaviour
 			}
 			
 			if (hCounter == 0) {
-			   pMode = 2;
+			   pMode = (int)PieceMode.pack;
 			}
 		}
 		
@@ -103,24 +102,24 @@ public class Token_Move : MonoBehaviour
 		
 public void  OnMouseUp ()
 {
-	// Gold standard for input: 3 is Mode.select. Clicks count only for a seat whose players entry
-	// is 1, a human, and only while there is no winner.
-	if ((Game_Control.gameMode == 3) && (Game_Control.winner == 0)) {
+	// Clicks count only in Mode.select, for a seat whose players entry is a human, and only while
+	// there is no winner.
+	if ((Game_Control.gameMode == (int)Mode.select) && (Game_Control.winner == 0)) {
 		string tag = this.gameObject.tag;
 		if (tag == "P1" ) {
-			if ((Game_Control.turn == 1) && (gameScript.players[Game_Control.turn] == 1)) {
+			if ((Game_Control.turn == 1) && (gameScript.players[Game_Control.turn] == (int)Player.human)) {
 			Click(Game_Control.turn);
 			}
 		} else if (tag == "P2" ) {
-			if ((Game_Control.turn == 2) && (gameScript.players[Game_Control.turn] == 1)) {
+			if ((Game_Control.turn == 2) && (gameScript.players[Game_Control.turn] == (int)Player.human)) {
 			Click(Game_Control.turn);
 			}
 		} else if (tag == "P3") {
-			if ((Game_Control.turn == 3) && (gameScript.players[Game_Control.turn] == 1)) {
+			if ((Game_Control.turn == 3) && (gameScript.players[Game_Control.turn] == (int)Player.human)) {
 			Click(Game_Control.turn);
 			}
 		} else if (tag == "P4") {
-			if ((Game_Control.turn == 4) && (gameScript.players[Game_Control.turn] == 1)) {
+			if ((Game_Control.turn == 4) && (gameScript.players[Game_Control.turn] == (int)Player.human)) {
 			Click(Game_Control.turn);
 			}
 		}
@@ -131,7 +130,7 @@ public void  OnMouseUp ()
 {
 int targetField;	
 	
-	if (pMode == 1) {
+	if (pMode == (int)PieceMode.ingame) {
 	     
 		if (nearHome == false) {
 		
@@ -366,7 +365,7 @@ public bool CanIMove ( int dc, int p )
 	int targetField;
 	int temp = 0;
 	
-	if (this.pMode == 0) { //base
+	if (this.pMode == (int)PieceMode.@base) {
 		if (dc == 6) {
 			if (Game_Control.f[this.sField] != p) {
 				temp = 1;
@@ -378,7 +377,7 @@ public bool CanIMove ( int dc, int p )
 		}
 	}
 	
-	if (this.pMode  == 1) {// ingame
+	if (this.pMode == (int)PieceMode.ingame) {
 		
 		targetField = cField + dc;
 		
@@ -390,7 +389,7 @@ public bool CanIMove ( int dc, int p )
 		}
 	}
 	
-	if (pMode == 2) {// pack
+	if (pMode == (int)PieceMode.pack) {
 		
 		temp = 0;
 	}
@@ -465,7 +464,7 @@ public void EatPiece( int a, int b)
 				t.GetComponent<Token_Move>().cField = 0;
 				t.GetComponent<Token_Move>().road = 0;
 				t.GetComponent<Token_Move>().nearHome = false;
-				t.GetComponent<Token_Move>().pMode = 0;
+				t.GetComponent<Token_Move>().pMode = (int)PieceMode.@base;
 				
 				
 				int s ;
@@ -534,7 +533,7 @@ int temp;
 		
 		if (temp > 4) { temp = temp - 4; }
 		
-			if ((gameScript.players[temp ] == 1) || (gameScript.players[temp] == 2)) {
+			if ((gameScript.players[temp ] == (int)Player.human) || (gameScript.players[temp] == (int)Player.cpu)) {
 
 				Game_Control.turn  = temp ;
 				CheckThrowNo(temp);
@@ -575,7 +574,7 @@ public void CheckThrowNo( int a)
 	 int k;
 	 k= t.GetComponent<Token_Move>().pMode ;
 		
-		  if (k == 1) {
+		  if (k == (int)PieceMode.ingame) {
 		     c = c+1;
 		  }
 		}
