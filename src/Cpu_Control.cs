@@ -183,8 +183,7 @@ public class Cpu_Control : MonoBehaviour
         bool canEat = default(bool);
         int road = 0;
         bool inHouse = default(bool);
-        Token_Move script = null;
-        script = a.GetComponent<Token_Move>();
+        Token_Move script = a.GetComponent<Token_Move>();
         mode = script.pMode;
         // Packed pieces always score 0.
         if (mode == (int)PieceMode.pack)

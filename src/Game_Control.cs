@@ -157,9 +157,7 @@ public class Game_Control : MonoBehaviour
         gameMode = (int)Mode.dice;
         cpuScript.isThrow = false;
         cpuScript.isSelect = false;
-        GameObject setupObj = null;
-        setupObj = GameObject.Find("setup");
-        Destroy(setupObj);
+        Destroy(GameObject.Find("setup"));
     }
 
     public void Update()
@@ -217,10 +215,8 @@ public class Game_Control : MonoBehaviour
             p1pieces = new GameObject[4];
             for (int i = 1; i <= 4; i++)
             {
-                Vector3 pos = default(Vector3);
-                GameObject piece = null;
-                pos = GameObject.Find(p1base[i]).transform.position;
-                piece = (GameObject)Instantiate(p1o, pos, Quaternion.identity);
+                Vector3 pos = GameObject.Find(p1base[i]).transform.position;
+                GameObject piece = (GameObject)Instantiate(p1o, pos, Quaternion.identity);
                 p1start[i] = 1;
                 p1pieces[i - 1] = piece;
                 piece.GetComponent<Token_Move>().baseField = i;
@@ -244,10 +240,8 @@ public class Game_Control : MonoBehaviour
             p3pieces = new GameObject[4];
             for (int i = 1; i <= 4; i++)
             {
-                Vector3 pos2 = default(Vector3);
-                GameObject piece = null;
-                pos2 = GameObject.Find(p3base[i]).transform.position;
-                piece = (GameObject)Instantiate(p3o, pos2, Quaternion.identity);
+                Vector3 pos2 = GameObject.Find(p3base[i]).transform.position;
+                GameObject piece = (GameObject)Instantiate(p3o, pos2, Quaternion.identity);
                 p3start[i] = 1;
                 p3pieces[i - 1] = piece;
                 piece.GetComponent<Token_Move>().baseField = i;
@@ -440,7 +434,6 @@ public class Game_Control : MonoBehaviour
     /// </summary>
     public void CheckForWinner()
     {
-        bool gotFour = true;
         int c1 = 0;
         int c2 = 0;
         int c3 = 0;
@@ -458,9 +451,7 @@ public class Game_Control : MonoBehaviour
         }
         if (c1 == 4)
         {
-            // gotFour is always true, so this tests Showadd and shows the ad at most once per
-            // instance.
-            if (Showadd == gotFour)
+            if (Showadd)
             {
                 AdsManager.Instance.ShowUnityaddAndAdmob();
                 Showadd = false;
@@ -487,7 +478,7 @@ public class Game_Control : MonoBehaviour
             }
             if (c3 == 4)
             {
-                if (Showadd == gotFour)
+                if (Showadd)
                 {
                     AdsManager.Instance.ShowUnityaddAndAdmob();
                     Showadd = false;
@@ -512,7 +503,7 @@ public class Game_Control : MonoBehaviour
                 }
                 if (c2 == 4)
                 {
-                    if (Showadd == gotFour)
+                    if (Showadd)
                     {
                         AdsManager.Instance.ShowUnityaddAndAdmob();
                         Showadd = false;
@@ -537,7 +528,7 @@ public class Game_Control : MonoBehaviour
                     }
                     if (c4 == 4)
                     {
-                        if (Showadd == gotFour)
+                        if (Showadd)
                         {
                             AdsManager.Instance.ShowUnityaddAndAdmob();
                             Showadd = false;

@@ -24,8 +24,7 @@ public class Moving_Dice : MonoBehaviour
 
     public void Update()
     {
-        bool count = true;
-        if (this.count == count)
+        if (count)
         {
             // counter gains 10 per second and ends at 10, so the spin lasts about one second.
             counter += 10 * Time.deltaTime;
@@ -99,8 +98,7 @@ public class Moving_Dice : MonoBehaviour
     /// </summary>
     public void ChangeMode()
     {
-        bool result = default(bool);
-        result = CheckForMove();
+        bool result = CheckForMove();
         if (result)
         {
             Game_Control.gameMode = (int)Mode.select;

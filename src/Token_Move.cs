@@ -236,7 +236,6 @@ int targetField;
 ///////////////////////////////////////
 public int  GetTargetField ( int a, int b)
 {
-	bool TempBool = true;
 	int c = 0;
 	bool d = false;
 	bool e;
@@ -244,7 +243,7 @@ public int  GetTargetField ( int a, int b)
 	for (int i = 1; i <= b; i++) {
 			c = a+i;
 			e = CheckField(c);
-			if (e == TempBool) { 
+			if (e) { 
 				c = c + 4;
 				d = true;
 			} else if (e == false) {
@@ -314,7 +313,6 @@ for(int i = 0; i < FL.length; i++){
 //////////////////////////////
 public void CreateMoveList ()
 {
-	bool TempBool = true;
 	bool a;
 	int b;
 	bool c = false;
@@ -326,7 +324,7 @@ public void CreateMoveList ()
 		
 		a = CheckField(b);
 		
-			if (a == TempBool) { 
+			if (a) { 
 				b = b + 4;
 				c = true;
 			} else if (a == false) {
