@@ -4,11 +4,11 @@ using UnityEngine;
 public class Delay_Screen : MonoBehaviour
 {
 	[System.NonSerialized]
-	public static float a;
+	public static float timer;
 	
 	public void Awake ()
 	{
-		a =0;
+		timer = 0;
 		// Restores normal speed in case an earlier scene left time paused.
 		Time.timeScale = 1;
 	}
@@ -21,11 +21,11 @@ public class Delay_Screen : MonoBehaviour
 
 	public void Update ()
 	{
-		a += Time.deltaTime;
+		timer += Time.deltaTime;
 	
 	
 		// The splash shows for 6.5 seconds, then the menu scene loads.
-		if (a > 6.5f) {
+		if (timer > 6.5f) {
 		
 			Application.LoadLevel (1);
 		

@@ -101,7 +101,7 @@ public class Game_Control : MonoBehaviour
         setup setupScript = null;
         // In two-player mode the second seat is filled from p2set here, but from p3set in the
         // fallback branch.
-        if (Main_Menu.iscomputer == false && Main_Menu.a == 4)
+        if (Main_Menu.iscomputer == false && Main_Menu.layout == 4)
         {
             setupScript = GameObject.Find("setup").GetComponent<setup>();
             players[1] = setup.p1set;
@@ -110,7 +110,7 @@ public class Game_Control : MonoBehaviour
             winner = 0;
             f = new int[57];
         }
-        else if (Main_Menu.iscomputer == false && Main_Menu.a == 1)
+        else if (Main_Menu.iscomputer == false && Main_Menu.layout == 1)
         {
             setupScript = GameObject.Find("setup").GetComponent<setup>();
             players[1] = setup.p1set;
@@ -121,7 +121,7 @@ public class Game_Control : MonoBehaviour
             winner = 0;
             f = new int[57];
         }
-        else if (Main_Menu.iscomputer == false && Main_Menu.a == 2)
+        else if (Main_Menu.iscomputer == false && Main_Menu.layout == 2)
         {
             setupScript = GameObject.Find("setup").GetComponent<setup>();
             players[1] = setup.p1set;
@@ -338,9 +338,9 @@ public class Game_Control : MonoBehaviour
         }
         // The switch leaves tag null for any value outside 1 to 4.
         pieces = GameObject.FindGameObjectsWithTag(tag);
-        foreach (GameObject ua in pieces)
+        foreach (GameObject piece in pieces)
         {
-            mode = ua.GetComponent<Token_Move>().pMode;
+            mode = piece.GetComponent<Token_Move>().pMode;
             if (mode == (int)PieceMode.ingame)
             {
                 count++;

@@ -10,12 +10,12 @@ public class Main_Menu : MonoBehaviour
 	
 	/// <summary>
 	/// The game type chosen here, read by setup and Game_Control: against the computer, or a
-	/// seat layout for humans in a: 4 two players, 2 three players, 1 four players.
+	/// seat layout for humans in layout: 4 two players, 2 three players, 1 four players.
 	/// </summary>
 	[System.NonSerialized]
 	public static bool iscomputer;
 	[System.NonSerialized]
-	public static int a;
+	public static int layout;
 	
 public void OnGUI ()
 {
@@ -32,19 +32,19 @@ public void OnGUI ()
 	
 	if ( GUI.Button (new Rect ( 308 ,210 ,165 ,50), "" ,"twoplayers")) {
 			iscomputer = false;
-			a = 4;
+			layout = 4;
 			Application.LoadLevel (2);
 		}
 	
 	if ( GUI.Button (new Rect ( 308 ,270 ,165 ,50), "" ,"threeplayers")) {
 			iscomputer = false;
-			a = 2;
+			layout = 2;
 			Application.LoadLevel (2);
 		}
 	
 	if ( GUI.Button (new Rect ( 308 ,330 ,165 ,50), "" ,"fourplayers")) {
 			iscomputer = false;
-			a = 1;
+			layout = 1;
 			Application.LoadLevel (2);
 		}
 }

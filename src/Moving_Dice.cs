@@ -126,33 +126,33 @@ public class Moving_Dice : MonoBehaviour
 
     public bool CheckForMove()
     {
-        int tag = 0;
+        int player = 0;
         GameObject[] pieces = null;
         switch (Game_Control.turn)
         {
             case 1:
                 pieces = GameObject.FindGameObjectsWithTag("P1");
-                tag = 1;
+                player = 1;
                 break;
             case 2:
                 pieces = GameObject.FindGameObjectsWithTag("P2");
-                tag = 2;
+                player = 2;
                 break;
             case 3:
                 pieces = GameObject.FindGameObjectsWithTag("P3");
-                tag = 3;
+                player = 3;
                 break;
             case 4:
                 pieces = GameObject.FindGameObjectsWithTag("P4");
-                tag = 4;
+                player = 4;
                 break;
         }
 
         // pieces stays null if turn is outside 1 to 4.
-        foreach (GameObject ua in pieces)
+        foreach (GameObject piece in pieces)
         {
-            bool mode = ua.GetComponent<Token_Move>().CanIMove(drop, tag);
-            if (mode)
+            bool canMove = piece.GetComponent<Token_Move>().CanIMove(drop, player);
+            if (canMove)
             {
                 return true;
             }

@@ -673,33 +673,33 @@ return canEat;
 }
 
 /// <summary>
-/// Despite the variable name, this reports whether the move is legal, not a capture.
+/// Reports whether the throw gives this token a legal move, not a capture.
 /// </summary>
 public bool CanCPUMove()
 {
-bool canEat;
+bool canMove;
 int targetField ;
 
 if (nearHome == false) {
 					targetField = GetTargetField(cField,  Game_Control.diceNo);
 					
 					if ((Game_Control.f[targetField] != Game_Control.turn)){
-						canEat = true;
+						canMove = true;
 					} else {
-						canEat = false;}
+						canMove = false;}
 						} else {
 							int ta = cField +  Game_Control.diceNo;
 								if (ta > fieldLimit) {
-									canEat = false;
+									canMove = false;
 								} else {
 									if ((Game_Control.f[ta] != Game_Control.turn)) {
-										canEat = true;
+										canMove = true;
 									} else {
-										canEat = false;
+										canMove = false;
 									}
 							}
 				}
-				return canEat;
+				return canMove;
 }
 
 /// <summary>

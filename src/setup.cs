@@ -51,13 +51,13 @@ public void  Awake ()
 	
 	
 	
-	// Main_Menu.a selects the seat layout. Human-only games fill the shown seats with humans;
+	// Main_Menu.layout selects the seat layout. Human-only games fill the shown seats with humans;
 	// otherwise player 1 faces a CPU on seat 3.
-	if (Main_Menu.iscomputer == false &&   Main_Menu.a == 4) {
+	if (Main_Menu.iscomputer == false &&   Main_Menu.layout == 4) {
 			gTurn = 0;
 			p1set = 1;
 			p2set =1; }
-			else if (Main_Menu.iscomputer == false && Main_Menu.a == 1) {
+			else if (Main_Menu.iscomputer == false && Main_Menu.layout == 1) {
 					
 					gTurn = 0;
 					p1set = 1;
@@ -65,7 +65,7 @@ public void  Awake ()
 					p0set = 1;
 					p4set = 1;
 				} else 
-				if (Main_Menu.iscomputer == false && Main_Menu.a == 2) {
+				if (Main_Menu.iscomputer == false && Main_Menu.layout == 2) {
 						
 						gTurn = 0;
 						p1set = 1;
@@ -113,7 +113,7 @@ public void  OnGUI ()
 	
 		
 		
-	 if (Main_Menu.iscomputer == false && Main_Menu.a == 4) {
+	 if (Main_Menu.iscomputer == false && Main_Menu.layout == 4) {
 	
 	// The GUI is laid out on a virtual 800x450 screen and stretched to the real one.
 	GUI.matrix = Matrix4x4.Scale( new Vector3(Screen.width/800f, Screen.height/450f,1));
@@ -154,7 +154,7 @@ public void  OnGUI ()
 		
 	 } else 
 	 
-	 if (Main_Menu.iscomputer == false && Main_Menu.a == 1) {
+	 if (Main_Menu.iscomputer == false && Main_Menu.layout == 1) {
 	
 	GUI.matrix = Matrix4x4.Scale( new Vector3(Screen.width/800f, Screen.height/450f,1));
 	
@@ -195,7 +195,7 @@ public void  OnGUI ()
 		
 	 	} else 
 	 
-	  if (Main_Menu.iscomputer == false && Main_Menu.a == 2) {
+	  if (Main_Menu.iscomputer == false && Main_Menu.layout == 2) {
 	
 	GUI.matrix = Matrix4x4.Scale( new Vector3(Screen.width/800f, Screen.height/450f,1));
 	

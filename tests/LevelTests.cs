@@ -21,14 +21,14 @@ public class LevelTests
     [InlineData("twoplayers", false, 4)]
     [InlineData("threeplayers", false, 2)]
     [InlineData("fourplayers", false, 1)]
-    public void EachMenuButtonOpensTheSeatSetupForItsGameType(string button, bool computer, int a)
+    public void EachMenuButtonOpensTheSeatSetupForItsGameType(string button, bool computer, int layout)
     {
-        Main_Menu.a = -1;
+        Main_Menu.layout = -1;
         Program.Start();
         Play.Run("wait 7", "press " + button, "wait 0.1");
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal(computer, Main_Menu.iscomputer);
-        Assert.Equal(a, Main_Menu.a);
+        Assert.Equal(layout, Main_Menu.layout);
         Assert.Contains("buttons: okbutton, Back", Program.Show());
     }
 
