@@ -107,7 +107,7 @@ public static class Program
             for (int seat = 1; seat <= 4; seat++)
             {
                 IEnumerable<string> tokens = GameObject.FindGameObjectsWithTag("P" + seat).Select(t => t.GetComponent<Token_Move>())
-                    .Select(m => m.pMode == 0 ? "base" : (m.pMode == 1 ? "field " : "parked ") + m.cField);
+                    .Select(m => m.pMode == (int)PieceMode.@base ? "base" : (m.pMode == (int)PieceMode.ingame ? "field " : "parked ") + m.cField);
                 if (tokens.Any())
                 {
                     lines.Add("P" + seat + ": " + string.Join(", ", tokens));
